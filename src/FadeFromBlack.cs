@@ -21,7 +21,7 @@ public class FadeFromBlack : MonoBehaviour
     private float waitingRate;
     private float fadeOutRate;
     public float currentOpacity;
-    private int phase;
+    protected int phase;
     private Color[] cols;
     public int GUIDepth;
 
