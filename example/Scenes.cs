@@ -13,7 +13,7 @@ public static class Scenes
 	// The sheet runs along +x from the spawn point; a straight throw's force sends the rock about
 	// force / 10 units, so a release at y 245 stops short of the far hog line, y 300 in the free
 	// guard zone, y 380 in the house and y 470 beyond the arena.
-	public const float FarHogLine = 24.5f, HouseX = 27.3f, HouseRadius = 1.5f, BackLine = 29f, ArenaEnd = 31f, SheetHalfWidth = 2.5f;
+	public const float FarHogLine = 24.5f, HouseX = 27.3f, HouseRadius = 1.5f, BackLine = 29f, ArenaEnd = 31f, SheetHalfWidth = 3.5f;
 	public const float RockRadius = 0.15f, RockMass = 0.25f, RockDrag = 0.8f;
 
 	public static void Register()
