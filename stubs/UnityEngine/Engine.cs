@@ -421,6 +421,7 @@ namespace UnityEngine
 			building = true;
 			GameObject copy = CloneHierarchy(source, map);
 			building = wasBuilding;
+			copy.name = source.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			copy.transform.position = position;
