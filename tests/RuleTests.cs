@@ -142,6 +142,7 @@ public class RuleTests : Game
 		Assert.True(PlayerPrefs.HasKey("News"));
 		Assert.Equal("", PlayerPrefs.GetString("News"));
 		Assert.Contains(Engine.log, line => line.Contains("127.0.0.1:9"));
+		NoErrors();
 	}
 
 	[Fact]
