@@ -72,7 +72,7 @@ public class MenuTests : Game
 		Load("curling_mainMenu");
 		GUIMainMenu menu = Find<GUIMainMenu>("GUI_MainMenu");
 		Run("wait 1", "tap 160 130", "wait 2");
-		GUI_Help guide = Find<GUI_Help>("GUI_Help");
+		GUI_Help guide = Find<GUI_Help>("GUI_Help(Clone)");
 		Assert.Equal(-1, menu.buttonPressed);
 		Run("drag 250 300 100 300", "wait 1");
 		Assert.Equal(1, guide.screen);
