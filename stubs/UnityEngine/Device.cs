@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return Engine.FixedStep; } }
 		public static float fixedDeltaTime { get { return Engine.FixedStep; } }
 		public static float timeScale { get { return 1f; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public static class Screen
@@ -181,7 +180,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/'); } }
-		public static string loadedLevelName { get { return Engine.loadedLevel; } }
 
 		/// <summary>Loads the scene the host registered under that name at the end of the frame.</summary>
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }

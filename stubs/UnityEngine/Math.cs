@@ -107,8 +107,6 @@ namespace UnityEngine
 		public static Quaternion Euler(float x, float y, float z) =>
 			AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 
-		public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
-
 		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -147,42 +145,6 @@ namespace UnityEngine
 		}
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				// matrix of q = Ry * Rx * Rz: m12 = -sin(x), m02/m22 give y, m10/m11 give z
-				double m12 = 2.0 * ((double)y * z - (double)w * x);
-				double m02 = 2.0 * ((double)x * z + (double)w * y);
-				double m22 = 1.0 - 2.0 * ((double)x * x + (double)y * y);
-				double m10 = 2.0 * ((double)x * y + (double)w * z);
-				double m11 = 1.0 - 2.0 * ((double)x * x + (double)z * z);
-				double ex = Math.Asin(Math.Clamp(-m12, -1.0, 1.0)), ey, ez;
-				if (Math.Abs(m12) < 0.999999)
-				{
-					ey = Math.Atan2(m02, m22);
-					ez = Math.Atan2(m10, m11);
-				}
-				else
-				{
-					double m00 = 1.0 - 2.0 * ((double)y * y + (double)z * z);
-					double m20 = 2.0 * ((double)x * z - (double)w * y);
-					ey = Math.Atan2(-m20, m00);
-					ez = 0.0;
-				}
-				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
-			}
-		}
-
-		static float Wrap(double radians)
-		{
-			float d = (float)(radians * 180.0 / Math.PI) % 360f;
-			if (d < 0f) d += 360f;
-			return d >= 360f || d == 0f ? 0f : d;
-		}
-
-		public override string ToString() => "(" + x.ToString("F1", CultureInfo.InvariantCulture) + ", " + y.ToString("F1", CultureInfo.InvariantCulture) + ", " + z.ToString("F1", CultureInfo.InvariantCulture) + ", " + w.ToString("F1", CultureInfo.InvariantCulture) + ")";
 	}
 
 	public struct Rect
@@ -199,7 +161,6 @@ namespace UnityEngine
 		public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 		public bool Contains(Vector3 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
 
-		public override string ToString() => "(x:" + x.ToString("F2", CultureInfo.InvariantCulture) + ", y:" + y.ToString("F2", CultureInfo.InvariantCulture) + ", width:" + width.ToString("F2", CultureInfo.InvariantCulture) + ", height:" + height.ToString("F2", CultureInfo.InvariantCulture) + ")";
 	}
 
 	public struct Color
@@ -211,7 +172,6 @@ namespace UnityEngine
 
 		public static Color white => new Color(1f, 1f, 1f, 1f);
 		public static Color black => new Color(0f, 0f, 0f, 1f);
-		public static Color clear => new Color(0f, 0f, 0f, 0f);
 
 		public static bool operator ==(Color c, Color d) => c.r == d.r && c.g == d.g && c.b == d.b && c.a == d.a;
 		public static bool operator !=(Color c, Color d) => !(c == d);
@@ -231,8 +191,6 @@ namespace UnityEngine
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int value) => Math.Abs(value);
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
-		public static float Sqrt(float f) => (float)Math.Sqrt(f);
-		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Max(float a, float b) => a > b ? a : b;
 
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;

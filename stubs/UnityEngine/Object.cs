@@ -198,7 +198,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>Position and rotation kept local to the parent; moving a parent moves its children.</summary>
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		Vector3 m_localPosition;
 		Quaternion m_localRotation = Quaternion.identity;
@@ -208,7 +208,6 @@ namespace UnityEngine
 
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
 		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
-		public int childCount { get { return m_children.Count; } }
 
 		public Vector3 position
 		{
@@ -256,6 +255,5 @@ namespace UnityEngine
 			if (forward.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(forward);
 		}
 
-		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 	}
 }

@@ -51,7 +51,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public GameObject gameObject;
-		public Collider collider;
 	}
 
 	internal static class PhysicsWorld
@@ -94,8 +93,8 @@ namespace UnityEngine
 			foreach ((Collider a, Collider b) in nowTouching)
 				if (!touching.Contains((a, b)))
 				{
-					Engine.Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-					Engine.Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+					Engine.Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
+					Engine.Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
 				}
 			HashSet<(Collider, Collider)> before = overlapping;
 			touching = nowTouching;
