@@ -59,15 +59,12 @@ namespace UnityEngine
 		public static bool verticalOrientation { get; set; }
 
 		/// <summary>This machine's own id, hashed to a device-like hex string.</summary>
-		public static string uniqueIdentifier
-		{
-			get
-			{
-				string id = File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName;
-				byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(id));
-				return Convert.ToHexString(hash).ToLowerInvariant();
-			}
-		}
+		public static string uniqueIdentifier { get { return machineId.Value; } }
+
+		static readonly Lazy<string> machineId = new Lazy<string>(() => {
+			string id = File.Exists("/etc/machine-id") ? File.ReadAllText("/etc/machine-id").Trim() : Environment.MachineName;
+			return Convert.ToHexString(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(id))).ToLowerInvariant();
+		});
 	}
 
 	public static class Input

@@ -138,6 +138,7 @@ namespace UnityEngine
 			ForEachRunning("Update");
 			ResumeCoroutines();
 			ForEachRunning("LateUpdate");
+			RunStarts();
 			GUI.RunOnGUI(RunningBehaviours());
 			DestroyDue();
 			keysUp.Clear();
@@ -231,7 +232,7 @@ namespace UnityEngine
 
 		static bool Running(Behaviour b)
 		{
-			return b && b.m_enabledRaw && b.gameObject.m_active && !b.gameObject.isPrefab && awoken.Contains(b);
+			return b && b.m_enabled && b.gameObject.m_active && !b.gameObject.isPrefab && awoken.Contains(b);
 		}
 
 		internal static List<MonoBehaviour> RunningBehaviours()
@@ -281,7 +282,7 @@ namespace UnityEngine
 				awoken.Add(b);
 				toStart.Add(b);
 				Call(b, "Awake", null);
-				if (b.m_enabledRaw && go.m_active) Call(b, "OnEnable", null);
+				if (b.m_enabled && go.m_active) Call(b, "OnEnable", null);
 			}
 		}
 
@@ -301,21 +302,21 @@ namespace UnityEngine
 				List<Behaviour> wasAwake = go.m_components.OfType<Behaviour>().Where(awoken.Contains).ToList();
 				Wake(go);
 				foreach (Behaviour b in wasAwake)
-					if (b.m_enabledRaw && go.m_active) Call(b, "OnEnable", null);
+					if (b.m_enabled && go.m_active) Call(b, "OnEnable", null);
 			}
 			else
 			{
 				foreach (Coroutine co in coroutines)
 					if (co.owner.gameObject == go) co.done = true;
 				foreach (Behaviour b in go.m_components.OfType<Behaviour>().ToArray())
-					if (b.m_enabledRaw && awoken.Contains(b)) Call(b, "OnDisable", null);
+					if (b.m_enabled && awoken.Contains(b)) Call(b, "OnDisable", null);
 			}
 		}
 
 		internal static void SetEnabled(Behaviour b, bool value)
 		{
-			if (b.m_enabledRaw == value) return;
-			b.m_enabledRaw = value;
+			if (b.m_enabled == value) return;
+			b.m_enabled = value;
 			if (awoken.Contains(b) && b.gameObject.m_active) Call(b, value ? "OnEnable" : "OnDisable", null);
 		}
 
@@ -394,7 +395,7 @@ namespace UnityEngine
 				Behaviour b = c as Behaviour;
 				if (b != null && awoken.Contains(b))
 				{
-					if (b.m_enabledRaw && b.gameObject.m_active) Call(b, "OnDisable", null);
+					if (b.m_enabled && b.gameObject.m_active) Call(b, "OnDisable", null);
 					Call(b, "OnDestroy", null);
 				}
 				c.m_destroyed = true;
@@ -450,7 +451,7 @@ namespace UnityEngine
 			{
 				if (c is Transform) continue;
 				Component part = copy.AddComponent(c.GetType());
-				if (c is Behaviour) ((Behaviour)part).m_enabledRaw = ((Behaviour)c).m_enabledRaw;
+				if (c is Behaviour) ((Behaviour)part).m_enabled = ((Behaviour)c).m_enabled;
 				map[c] = part;
 			}
 			foreach (Transform child in source.transform.m_children)

@@ -165,15 +165,13 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		bool m_enabled = true;
+		internal bool m_enabled = true;
 
 		public bool enabled
 		{
 			get { return m_enabled; }
 			set { Engine.SetEnabled(this, value); }
 		}
-
-		internal bool m_enabledRaw { get { return m_enabled; } set { m_enabled = value; } }
 	}
 
 	public class MonoBehaviour : Behaviour
