@@ -50,7 +50,7 @@ namespace UnityEngine
 		static bool building;
 		static string levelToLoad;
 
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 		internal static double now { get { return frameCount * (double)FixedStep; } }
 		public static string loadedLevel { get; private set; }
 
