@@ -4,6 +4,14 @@ using Xunit;
 
 public class MenuTests : Game
 {
+	/// <summary>The main menu's second button, after its one-second fade.</summary>
+	static T OpenCustomMatchMenu<T>(string scene) where T : Component
+	{
+		Load(scene);
+		Run("tap 160 190", "wait 2");
+		return Find<T>("GUI_CustomMatchMenu");
+	}
+
 	[Fact]
 	public void QuickMatchLoadsAVenueAndSpawnsTheFirstRockForTeamMinusOne()
 	{
@@ -34,9 +42,7 @@ public class MenuTests : Game
 	[Fact]
 	public void CustomMatchPresetIsSavedAndReadBackOnTheNextStart()
 	{
-		Load("curling_mainMenu");
-		Run("tap 160 190", "wait 2");
-		GUICustomMatchMenu menu = Find<GUICustomMatchMenu>("GUI_CustomMatchMenu");
+		GUICustomMatchMenu menu = OpenCustomMatchMenu<GUICustomMatchMenu>("curling_mainMenu");
 		Assert.Equal(12, menu.turns);
 		Run("tap 200 450", "tap 78 110", "tap 300 110", "drag 250 300 100 300", "wait 1");
 		Assert.Equal(new[] { 2, 4, 16, 1 }, new[] { menu.activePreset, menu.rounds, menu.turns, menu.venue });
@@ -45,9 +51,7 @@ public class MenuTests : Game
 		Assert.True(GameObject.Find("GUI_MainMenu"));
 
 		Engine.Reset();
-		Load("curling_mainMenu");
-		Run("tap 160 190", "wait 2");
-		menu = Find<GUICustomMatchMenu>("GUI_CustomMatchMenu");
+		menu = OpenCustomMatchMenu<GUICustomMatchMenu>("curling_mainMenu");
 		Assert.Equal(new[] { 2, 4, 16, 1 }, new[] { menu.activePreset, menu.rounds, menu.turns, menu.venue });
 		Run("tap 160 30", "wait 2");
 		Assert.Equal("curling_winnipeg", Engine.loadedLevel);
@@ -57,9 +61,7 @@ public class MenuTests : Game
 	[Fact]
 	public void MatchTypeSwipeChangesTheMatchType()
 	{
-		Load("curling_mainMenu_b");
-		Run("tap 160 190", "wait 2");
-		b menu = Find<b>("GUI_CustomMatchMenu");
+		b menu = OpenCustomMatchMenu<b>("curling_mainMenu_b");
 		Assert.Equal(1, menu.matchType);
 		Run("drag 100 230 250 230", "wait 1");
 		Assert.Equal(0, menu.matchType);
