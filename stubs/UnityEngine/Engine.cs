@@ -155,7 +155,7 @@ namespace UnityEngine
 			for (int n = 0; n < frames; n++) Step();
 		}
 
-		public static IEnumerable<GameObject> SceneObjects()
+		internal static IEnumerable<GameObject> SceneObjects()
 		{
 			return m_objects.Where(go => go.m_active && !go.m_destroyed && !go.isPrefab).ToArray();
 		}
@@ -232,7 +232,7 @@ namespace UnityEngine
 
 		static bool Running(Behaviour b)
 		{
-			return b && b.m_enabled && b.gameObject.m_active && !b.gameObject.isPrefab && awoken.Contains(b);
+			return b && b.m_enabled && b.gameObject.m_active && awoken.Contains(b);
 		}
 
 		internal static List<MonoBehaviour> RunningBehaviours()
@@ -289,7 +289,7 @@ namespace UnityEngine
 		internal static void Added(Component c)
 		{
 			GameObject go = c.gameObject;
-			if (!building && go.m_active && !go.isPrefab && m_objects.Contains(go)) Wake(go);
+			if (!building && go.m_active && !go.isPrefab) Wake(go);
 		}
 
 		internal static void SetActive(GameObject go, bool value)
