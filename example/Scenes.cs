@@ -129,11 +129,15 @@ public static class Scenes
 		force.speedMarker = Tex("speedMarker");
 		force.speedoMeter = Tex("speedoMeter");
 		GameObject direction = Object("controlDirection", rig.transform, 3, 0.3f, 0);
-		Add<controlDirection>(direction).thisArrow = Object("directionMarkerArrow", direction.transform);
+		GameObject marker = Object("directionMarkerArrow", direction.transform);
+		Add<Renderer>(marker);
+		Add<controlDirection>(direction).thisArrow = marker;
 		GameObject angle = Object("controlAngle", rig.transform, 0, 0.3f, 0);
 		controlAngle spin = Add<controlAngle>(angle);
 		spin.leftArrow = Object("spinArrowLeft", angle.transform);
 		spin.rightArrow = Object("spinArrowRight", angle.transform);
+		Add<Renderer>(spin.leftArrow);
+		Add<Renderer>(spin.rightArrow);
 		return Engine.Prefab(rig);
 	}
 
@@ -222,11 +226,17 @@ public static class Scenes
 		touches.linePrefab = Engine.Prefab(line).transform;
 
 		moveObjects move = Add<moveObjects>(Object("MoveObjects"));
-		for (int n = 0; n < 5; n++) move.thing[n] = Object("finger" + n, null, 0, 0, 5);
+		for (int n = 0; n < 5; n++) {
+			move.thing[n] = Object("finger" + n, null, 0, 0, 5);
+			Add<Renderer>(move.thing[n]);
+		}
 		copyPosition follower = Add<copyPosition>(Object("Follower"));
+		Add<Renderer>(follower.gameObject);
 		follower.target = move.thing[0];
 		follower.offset = new Vector3(0, 0.5f, 0);
-		Add<orientTowards>(Object("Watcher", null, 0, -2, 5)).target = move.thing[0].transform;
+		GameObject watcher = Object("Watcher", null, 0, -2, 5);
+		Add<Renderer>(watcher);
+		Add<orientTowards>(watcher).target = move.thing[0].transform;
 
 		GameObject theObject = Object("TheObject");
 		Add<testscript>(theObject);

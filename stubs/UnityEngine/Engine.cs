@@ -155,7 +155,8 @@ namespace UnityEngine
 			for (int n = 0; n < frames; n++) Step();
 		}
 
-		internal static IEnumerable<GameObject> SceneObjects()
+		/// <summary>The active objects of the scene, prefabs and destroyed objects aside.</summary>
+		public static IEnumerable<GameObject> SceneObjects()
 		{
 			return m_objects.Where(go => go.m_active && !go.m_destroyed && !go.isPrefab).ToArray();
 		}
