@@ -24,7 +24,7 @@ public class FileReadWrite : MonoBehaviour
     /// </summary>
     public static bool WriteStringToFile (string data) {
         try {
-            StreamWriter srw  = new StreamWriter(filePath, false);
+            using StreamWriter srw  = new StreamWriter(filePath, false);
             srw.Write(data);
             srw.Close();
             return true;
@@ -39,7 +39,7 @@ public class FileReadWrite : MonoBehaviour
     public static UnityScript.Lang.Array ReadFileToStrings () {
         UnityScript.Lang.Array strings = new UnityScript.Lang.Array();
         try {
-            var sr = new StreamReader(filePath);
+            using var sr = new StreamReader(filePath);
  
             while (true) {
                 var line = sr.ReadLine();

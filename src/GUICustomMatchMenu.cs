@@ -115,13 +115,14 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
         this.SpawnFade(this.gameObject, true, 1f, 0f);
         yield return new UnityEngine.WaitForSeconds(1f);
         // Range(1, 4) with int arguments excludes 4, so this picks venue 1, 2 or 3, the only
-        // values mapped to scenes below.
+        // values mapped to scenes below. The drawn venue is not kept, so the preset that OnDisable
+        // saves stays random.
+        int currentLevel = this.venue;
         if (this.randomVenue) {
-            this.venue = UnityEngine.Random.Range(1, 4);
+            currentLevel = UnityEngine.Random.Range(1, 4);
         }
         
         // Any venue outside 1 to 3 loads no scene, and the menu stays behind a finished fade.
-        int currentLevel = this.venue;
         if ((currentLevel == 1)) {
             UnityEngine.Application.LoadLevel("curling_winnipeg");
         } else {
@@ -286,7 +287,7 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                     this.venueLastXPos = this.venueImageXPos;
                 }
                 
-                if (this.rectPlayButton.Contains(temp_Touch.position)) {
+                if ((this.playButtonState < 3) && this.rectPlayButton.Contains(temp_Touch.position)) {
                     this.playButtonState = 1;
                     if ((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Ended)) {
                         this.playButtonState = 2;

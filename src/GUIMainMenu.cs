@@ -75,10 +75,13 @@ public class GUIMainMenu : MonoBehaviour {
 			    yield return website;
 				if (website.error != null)  {
 			        Debug.Log(website.error);
+					// A failed download shows the cached copy, if any, and keeps it.
+					webText=PlayerPrefs.GetString("News");
 				}
-				// The response data is shown and cached even when an error was logged.
-				webText=website.data;
-				PlayerPrefs.SetString("News", webText);
+				else {
+					webText=website.data;
+					PlayerPrefs.SetString("News", webText);
+				}
 		    }
 		}
 		else {

@@ -82,8 +82,9 @@ public class GUI_HUD : MonoBehaviour {
 		// Reads scores 0 to currentRound-1, so scores must hold at least currentRound entries.
 		for (int i=0; i<currentRound; i++) {
 			int roundScore1 = (int)scores[i];
-			// The score's digits are written into the icon string, one glyph per round.
-			roundString1+=roundScore1;
+			// The points, without their sign, are written into the icon string, one glyph per
+			// round; the colour lines below tell the team.
+			roundString1+=Mathf.Abs(roundScore1);
 			if (roundScore1<0) {
 				// Lines 2 and 3 are drawn on top of line 1 in the two team colours; "c" marks the
 				// team that took the round and a space leaves it blank.

@@ -101,6 +101,10 @@ public class GUI_ShowRoundResult : MonoBehaviour
 			alldone = true;
 		}
 		
+		public void OnDestroy () {
+			foreach (Texture2D tex in teamTex) Destroy(tex);
+		}
+		
 		public void SpawnFade (GameObject target, bool destroyGameObjectOrNot, float lengthIn, float lengthOut)
 	  {
 
@@ -143,9 +147,12 @@ public class GUI_ShowRoundResult : MonoBehaviour
 			//eingabe
 			foreach(iPhoneTouch t in iPhoneInput.touches)
 		    {
-				// Every touch that ends starts the coroutine, so several ending in one frame start
-				// it more than once.
-				if (t.phase == iPhoneTouchPhase.Ended) StartCoroutine(ScoreShown());
+				// The first touch that ends starts the coroutine, once; the result is then no longer
+				// drawn.
+				if (t.phase == iPhoneTouchPhase.Ended && !roundScoreShown) {
+					roundScoreShown = true;
+					StartCoroutine(ScoreShown());
+				}
 				
 			} 
 		

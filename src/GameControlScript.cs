@@ -190,9 +190,8 @@ public class GameControlScript : MonoBehaviour
 			if(rocks[i]) {
 				var rock = rocks[i].transform.Find("rock");
 				
-				// rockSS is not reset per slot, so a slot without a "rock" child reuses the
-				// previous slot's stats.
-				if(rock) rockSS = rock.GetComponent("rockStats") as rockStats;
+				// A slot without a "rock" child has no stats to record.
+				rockSS = rock ? rock.GetComponent("rockStats") as rockStats : null;
 				if(rockSS && rockSS.inTheGame) {
 					// These lists keep growing across rounds; each entry records its round and
 					// team so the arrays can be split later.

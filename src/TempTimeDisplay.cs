@@ -18,7 +18,7 @@ public class TempTimeDisplay : MonoBehaviour
 		// Updates at most once per timeStep and shows the elapsed time rounded to whole seconds,
 		// in status slot 9.
 		if (Time.time > lastTime + timeStep) {
-			GUI_HUD.SetStatusText(Mathf.Round(Time.time).ToString(), 9);
+			GUI_HUD.SetStatusText(Mathf.Round(Time.time - startTime).ToString(), 9);
 			lastTime = Time.time;
 		}
 	}

@@ -139,12 +139,12 @@ public class addForceOnTouch : MonoBehaviour {
     if (doIt == true) {
 
       // Strength is mapped in two ranges. From y 240 to 425 it moves from Mark1 to Mark2, and
-      // above 425 it moves toward Mark3 over 55 px. For example, y 332.5 gives a t of 0.43, about
-      // 260. Lerp clamps t, so anything above y 480 gives Mark3.
+      // above 425 it moves toward Mark3 over 55 px. For example, y 332.5 gives a t of 0.5, about
+      // 264. Lerp clamps t, so anything above y 480 gives Mark3.
       if (touchPosY-240 > 185) {
         forceStrength = Mathf.Lerp(ForceStrengthMark2, ForceStrengthMark3, (touchPosY-425)/55);    
       } else {
-        forceStrength = Mathf.Lerp(ForceStrengthMark1, ForceStrengthMark2, (touchPosY-240)/215);    
+        forceStrength = Mathf.Lerp(ForceStrengthMark1, ForceStrengthMark2, (touchPosY-240)/185);    
       }
 
       if (editorSpaceHack == true) {

@@ -136,11 +136,13 @@ public class b : MonoBehaviour
 		// Waits as long as the 1 s fade-in to black before the scene load replaces this one.
 		yield return new WaitForSeconds(1.0f);
 		
-		// Venue 0 is the "random" page (see Update), and it always resolves to venue 1. Any other
-		// value outside 1 and 2 loads nothing.
-		if(randomVenue) { venue = 1; }
+		// Venue 0 is the "random" page (see Update), and it always resolves to venue 1, which is
+		// not kept, so the slot that OnDisable stores stays random. Any other value outside 1 and
+		// 2 loads nothing.
+		int currentLevel = venue;
+		if(randomVenue) { currentLevel = 1; }
 			
-		switch (venue) {
+		switch (currentLevel) {
 		case 1:
         	Application.LoadLevel("curling_bygdoy");
 			break;
@@ -303,7 +305,7 @@ public class b : MonoBehaviour
 				matchTypeLastXPos = matchTypeImageXPos;
 			}									
 			
-			if(rectPlayButton.Contains(touch.position)) {
+			if(playButtonState < 3 && rectPlayButton.Contains(touch.position)) {
 				playButtonState = 1;
 				if(touch.phase == iPhoneTouchPhase.Ended) {	playButtonState = 2; }
 			}				

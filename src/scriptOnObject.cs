@@ -73,10 +73,10 @@ public class scriptOnObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Every step the shared lines are cleared first, so only touches present in this step are
+    /// Every frame the shared lines are cleared first, so only touches present in this frame are
     /// listed.
     /// </summary>
-    public void FixedUpdate()
+    public void Update()
     {
         simpleInstructions.title = "";
         GUI_show_simple_instructions.line[0] = "";

@@ -25,7 +25,7 @@ public class MatchTests : Game
 		Run("drag 300 100 320 150", "drag 200 100 230 380");
 		float angle = GameObject.Find("controlAngle").GetComponent<controlAngle>().touchAngle;
 		Engine.Step();
-		Assert.Equal("F: 272,  A: 3", GUI_HUD.statusText);
+		Assert.Equal("F: 277,  A: 3", GUI_HUD.statusText);
 		curlingScript curl = rock.GetComponent<curlingScript>();
 		Assert.True(angle > 60);
 		Assert.Equal(angle / 120, curl.curlingAmount, 4);
@@ -66,7 +66,7 @@ public class MatchTests : Game
 		Assert.True(Shows("Round 1/2"));
 		Run("tap 160 240", "wait 0.5");
 		Assert.Equal(new[] { 1, 0, -1 }, new[] { game.currentRound, game.currentTurn, game.rocksStats[0].team });
-		Assert.Equal("-19", Find<GUI_HUD>("GUI_HUD").roundString1);
+		Assert.Equal("19", Find<GUI_HUD>("GUI_HUD").roundString1);
 		NoErrors();
 	}
 
@@ -86,8 +86,11 @@ public class MatchTests : Game
 		Throw(380);
 		Run("wait 2.5");
 		Assert.Equal("Final Result: 0 - 1", GUI_HUD.statusText);
-		Run("tap 160 240", "wait 1");
-		Assert.True(Shows("Team Yellow wins!"));
+		Engine.SetTouches(new iPhoneTouch(0, new Vector2(160, 240), iPhoneTouchPhase.Ended), new iPhoneTouch(1, new Vector2(100, 240), iPhoneTouchPhase.Ended));
+		Engine.Step();
+		Engine.SetTouches();
+		Run("wait 1");
+		Assert.Single(Engine.draws, d => d.text == "Team Yellow wins!");
 		Assert.False(Find<GUI_HUD>("GUI_HUD").on);
 		Run("tap 160 30", "wait 1.5");
 		Assert.Equal("curling_mainMenu", Engine.loadedLevel);

@@ -58,6 +58,17 @@ public class MenuTests : Game
 		Assert.Equal(new[] { 16, 4 }, new[] { Controller.turns, Controller.rounds });
 	}
 
+	[Theory]
+	[InlineData("curling_mainMenu")]
+	[InlineData("curling_mainMenu_b")]
+	public void PlayOnTheRandomVenuePresetKeepsItRandom(string scene)
+	{
+		Load(scene);
+		Run("tap 160 190", "wait 2", "tap 260 450", "wait 1", "tap 160 30", "wait 2");
+		Assert.NotEqual(scene, Engine.loadedLevel);
+		Assert.Equal(0, PlayerPrefs.GetInt("venue3"));
+	}
+
 	[Fact]
 	public void MatchTypeSwipeChangesTheMatchType()
 	{

@@ -42,6 +42,17 @@ public class RuleTests : Game
 		NoErrors();
 	}
 
+	[Fact]
+	public void RoundEndRecordsEachRockInPlayOnce()
+	{
+		GameControlScript game = Match(2, 2);
+		Place(game, 1, "0.5 1.0");
+		game.rocksStats[2].DestroyRock();
+		Engine.Step();
+		game.PrepareForNewRound();
+		Assert.Equal(new[] { -1, 1 }, game.rockPositionsTeamBuiltin);
+	}
+
 	[Theory]
 	[InlineData(6, 1)]
 	[InlineData(8, 2)]
@@ -54,9 +65,9 @@ public class RuleTests : Game
 	}
 
 	[Theory]
-	[InlineData(200, 300, "F: 252,  A: 0")]
+	[InlineData(200, 300, "F: 254,  A: 0")]
 	[InlineData(250, 453, "F: 336,  A: 4")]
-	[InlineData(150, 300, "F: 252,  A: -4")]
+	[InlineData(150, 300, "F: 254,  A: -4")]
 	public void ReleaseHeightSetsStrengthAndEndXTheDirection(int x, int y, string status)
 	{
 		Match(2, 1);
@@ -117,7 +128,7 @@ public class RuleTests : Game
 		hud.NewTurn(3, 5);
 		hud.NewRound(3, 5, new[] { -2, 1, 0, 0, 0 });
 		Assert.Equal("hhnmm", hud.turnsString1);
-		Assert.Equal("-2109d", hud.roundString1);
+		Assert.Equal("2109d", hud.roundString1);
 		Assert.Equal("c   ", hud.roundString2);
 		Assert.Equal(" c  ", hud.roundString3);
 	}
@@ -139,8 +150,7 @@ public class RuleTests : Game
 		Load("curling_mainMenu");
 		Run("wait 1");
 		Assert.Equal("", Find<GUIMainMenu>("GUI_MainMenu").webText);
-		Assert.True(PlayerPrefs.HasKey("News"));
-		Assert.Equal("", PlayerPrefs.GetString("News"));
+		Assert.False(PlayerPrefs.HasKey("News"));
 		Assert.Contains(Engine.log, line => line.Contains("127.0.0.1:9"));
 		NoErrors();
 	}
