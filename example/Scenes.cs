@@ -71,17 +71,17 @@ public static class Scenes
 		custom.active = false;
 		menu.customMenu = custom;
 		if (matchTypeMenu) {
-			b bMenu = Add<b>(custom);
-			bMenu.mainMenu = menuObject;
-			bMenu.backgroundImage = Tex("customMenuBackground");
-			bMenu.gfxVenues = Texs("venueRandom", "venueBygdoy", "venueTest02");
-			bMenu.gfxMatchType = Texs("matchTypeClassic", "matchTypeChallenge");
-			bMenu.gfxRounds = Tex("roundsBar");
-			bMenu.gfxTurns = Tex("turnsBar");
-			bMenu.gfxSlider = Tex("slider");
-			bMenu.gfxPresetMenu = Texs("preset1", "preset2", "preset3", "preset4");
-			bMenu.buttonGfx = Tex("playButtonHighlight");
-			bMenu.style = new GUIStyle();
+			GUICustomMatchMenuB customMenuB = Add<GUICustomMatchMenuB>(custom);
+			customMenuB.mainMenu = menuObject;
+			customMenuB.backgroundImage = Tex("customMenuBackground");
+			customMenuB.gfxVenues = Texs("venueRandom", "venueBygdoy", "venueTest02");
+			customMenuB.gfxMatchType = Texs("matchTypeClassic", "matchTypeChallenge");
+			customMenuB.gfxRounds = Tex("roundsBar");
+			customMenuB.gfxTurns = Tex("turnsBar");
+			customMenuB.gfxSlider = Tex("slider");
+			customMenuB.gfxPresetMenu = Texs("preset1", "preset2", "preset3", "preset4");
+			customMenuB.buttonGfx = Tex("playButtonHighlight");
+			customMenuB.style = new GUIStyle();
 		} else {
 			GUICustomMatchMenu customMenu = Add<GUICustomMatchMenu>(custom);
 			customMenu.mainMenu = menuObject;
@@ -240,7 +240,7 @@ public static class Scenes
 
 		GameObject theObject = Object("TheObject");
 		Add<testscript>(theObject);
-		Add<aw>(Object("aw")).theobject = theObject;
+		Add<GUI_TestControls>(Object("GUI_TestControls")).theobject = theObject;
 		Add<GUI_ShowMousePos>(Object("MousePos"));
 		Add<GUI_showtexture>(Object("Background")).mytexture = Tex("touchtestBackground");
 		Add<addForceRandomly>(Object("Body", null, 0, 0, 10)).gameObject.AddComponent<Rigidbody>();

@@ -8,7 +8,7 @@ public class testscript : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by the aw button handler.
+    /// Called by the GUI_TestControls button handler.
     /// </summary>
     public void DoStuff()
     {

@@ -72,7 +72,7 @@ public class MenuTests : Game
 	[Fact]
 	public void MatchTypeSwipeChangesTheMatchType()
 	{
-		b menu = OpenCustomMatchMenu<b>("curling_mainMenu_b");
+		GUICustomMatchMenuB menu = OpenCustomMatchMenu<GUICustomMatchMenuB>("curling_mainMenu_b");
 		Assert.Equal(1, menu.matchType);
 		Run("drag 100 230 250 230", "wait 1");
 		Assert.Equal(0, menu.matchType);

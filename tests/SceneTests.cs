@@ -36,11 +36,11 @@ public class SceneTests : Game
 		Assert.True(GameObject.Find("SwipeLine(Clone)"));
 		Run("tap 60 450");
 		Assert.Contains("hi there", Engine.log);
-		Assert.Equal("(0.1, 0.2, -1.0)", Find<aw>("aw").labeltext);
+		Assert.Equal("(0.1, 0.2, -1.0)", Find<GUI_TestControls>("GUI_TestControls").labeltext);
 		Assert.True(Shows("(60.0, 30.0) (mouse)"));
 		Assert.True(Shows("(60.0, 450.0) (touch)"));
 		Run("tap 160 450");
-		Assert.False(Find<aw>("aw").testtoggle);
+		Assert.False(Find<GUI_TestControls>("GUI_TestControls").testtoggle);
 		Engine.SetTouches(new iPhoneTouch(0, new Vector2(100, 200), iPhoneTouchPhase.Moved));
 		Engine.Step();
 		Assert.True(Shows("0 (Moved)  (100.0, 200.0)"));

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [System.Serializable]
-public class aw : MonoBehaviour
+public class GUI_TestControls : MonoBehaviour
 {
     public GameObject theobject;
     public string labeltext;
@@ -10,7 +10,7 @@ public class aw : MonoBehaviour
     public Array arr;
     private testscript theotherobject;
 
-    public aw()
+    public GUI_TestControls()
     {
         labeltext = "Welcome";
         testtoggle = true;

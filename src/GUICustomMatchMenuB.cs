@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class b : MonoBehaviour
+public class GUICustomMatchMenuB : MonoBehaviour
 {
 	public GameObject mainMenu;
 	
