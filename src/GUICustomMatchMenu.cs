@@ -155,7 +155,7 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
         this.SavePreset("matchType", this.activePreset, this.matchType);
         this.SavePreset("turns", this.activePreset, this.turns);
         this.SavePreset("rounds", this.activePreset, this.rounds);
-        this.activePreset = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(newPresetID);
+        this.activePreset = System.Convert.ToInt32(newPresetID);
         this.venue = this.LoadPreset("venue", this.activePreset);
         this.matchType = this.LoadPreset("matchType", this.activePreset);
         this.turns = this.LoadPreset("turns", this.activePreset);
@@ -207,7 +207,7 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                                     this.matchTypeLocked = false;
                                 } else {
                                     if (this.rectMainMenu.Contains(temp_Touch.position)) {
-                                        this.StartCoroutine_Auto(this.SwitchToMainMenu());
+                                        this.StartCoroutine(this.SwitchToMainMenu());
                                     }
                                 }
                             }
@@ -267,8 +267,8 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                             // after release. The value is scaled by 10 from the per-frame
                             // difference.
                             this.xVelocity = ((this.venueImageXPos - this.venueLastXPos) * 10);
-                            if ((this.venue >= UnityScript.Lang.Extensions.get_length(this.gfxVenues))) {
-                                this.venue = (UnityScript.Lang.Extensions.get_length(this.gfxVenues) - 1);
+                            if ((this.venue >= this.gfxVenues.Length)) {
+                                this.venue = (this.gfxVenues.Length - 1);
                             }
                             
                         } else {
@@ -318,7 +318,7 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                 this.randomVenue = false;
             }
             
-            this.StartCoroutine_Auto(this.SwitchToGame());
+            this.StartCoroutine(this.SwitchToGame());
             this.playButtonState = 3;
         }
         
@@ -366,15 +366,14 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                 UnityEngine.GUI.Label(new UnityEngine.Rect(222, 344, 100, 20), this.turns.ToString());
                 int posX = 0;
                 int k = 0;
-                int venueCount = UnityScript.Lang.Extensions.get_length(this.gfxVenues);
+                int venueCount = this.gfxVenues.Length;
                 // Only pages that overlap the 320 px view are drawn. The offset is truncated to
                 // int for the rect.
                 for (; (k < venueCount); k++) {
                     posX = ((int)((this.venueImageXPos + (320 * k))));
                     if (((posX > -320) 
                                 && (posX < 320))) {
-                        UnityEngine.Texture2D[] temp_Array = this.gfxVenues;
-                        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(posX, 60, 320, 280), temp_Array[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(temp_Array, k)]);
+                        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(posX, 60, 320, 280), this.gfxVenues[k]);
                     }
                     
                 }

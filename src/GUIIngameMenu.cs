@@ -78,17 +78,17 @@ public class GUIIngameMenu : UnityEngine.MonoBehaviour {
             switch (this.buttonPressed) {
                 case 1:
                 {
-                    this.StartCoroutine_Auto(this.SwitchToGame());
+                    this.StartCoroutine(this.SwitchToGame());
                     break;
                 }
                 case 2:
                 {
-                    this.StartCoroutine_Auto(this.SpawnGameGuide());
+                    this.StartCoroutine(this.SpawnGameGuide());
                     break;
                 }
                 case 3:
                 {
-                    this.StartCoroutine_Auto(this.SwitchToMainMenu());
+                    this.StartCoroutine(this.SwitchToMainMenu());
                     break;
                 }
             }

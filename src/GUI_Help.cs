@@ -114,7 +114,7 @@ public class GUI_Help : MonoBehaviour
 		
 		if (dh.playButtonState == 2)
 		{
-			dh.StartCoroutine_Auto(dh.SwitchToGame());
+			dh.StartCoroutine(dh.SwitchToGame());
 			// Moving to 3 stops the coroutine from being started again on later frames.
 			dh.playButtonState = 3;
 		}

@@ -446,7 +446,7 @@ public class GameControlScript : MonoBehaviour
 					break;
 				// return to main menu after the game has ended
 				case 7: 
-					StartCoroutine_Auto(ReturnToMainMenu());
+					StartCoroutine(ReturnToMainMenu());
 					// Phase 7 runs every FixedUpdate while waiting is false, so it can start the
 					// coroutine more than once.
 					currentTurn += 1;

@@ -21,7 +21,7 @@ public class OpeningAnimationControlScript : MonoBehaviour
 		this.GUI_HUD = GUI_HUD_TYPED.GetComponent("GUI_HUD") as GUI_HUD;
 		mainCam = Camera.main;
 		mainCam.enabled = false;
-		StartCoroutine_Auto(ChangeAnimation());
+		StartCoroutine(ChangeAnimation());
 	}
 	
 	public IEnumerator ChangeAnimation() {
@@ -46,7 +46,7 @@ public class OpeningAnimationControlScript : MonoBehaviour
 		{
 		if (touch.phase == iPhoneTouchPhase.Ended) {
 			// Any touch that ends skips the intro; several touches can start this more than once.
-			StartCoroutine_Auto(QuickChange());
+			StartCoroutine(QuickChange());
 		}
 		}
 	}

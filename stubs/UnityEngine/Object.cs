@@ -182,8 +182,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
-
 		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null); }
 
 		public void SendMessageUpwards(string methodName, object value)

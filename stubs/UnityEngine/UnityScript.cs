@@ -1,4 +1,4 @@
-// Stand-in for UnityScript's runtime (UnityScript.Lang, Boo.Lang.Runtime): only what the game's scripts call.
+// Stand-in for UnityScript's runtime (UnityScript.Lang): only what the game's scripts call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -47,19 +47,5 @@ namespace UnityScript.Lang
 
 		public IEnumerator GetEnumerator() => items.GetEnumerator();
 		public override string ToString() => string.Join(",", items);
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array a) => a.Length;
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static int UnboxInt32(object o) => Convert.ToInt32(o);
-		public static int NormalizeArrayIndex(System.Array array, int index) => index < 0 ? index + array.Length : index;
 	}
 }
