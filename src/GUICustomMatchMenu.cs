@@ -174,39 +174,35 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
         }
         
         checked {
-            UnityEngine.iPhoneTouch[] touches = UnityEngine.iPhoneInput.touches;
-            int i = 0;
-            int j = ((System.Array)(touches)).Length;
-            for (; (i < j); i++) {
-                UnityEngine.iPhoneTouch temp_Touch = ((UnityEngine.iPhoneTouch)(touches[i]));
+            foreach (UnityEngine.iPhoneTouch touch in UnityEngine.iPhoneInput.touches) {
                 // Preset tabs and the back button react only on release, so dragging across them
                 // does nothing. The lock flags are set here but never read in this class.
-                if ((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Ended)) {
-                    if (this.rectMenu01.Contains(temp_Touch.position)) {
+                if ((touch.phase == UnityEngine.iPhoneTouchPhase.Ended)) {
+                    if (this.rectMenu01.Contains(touch.position)) {
                         this.ChangePresets(0);
                         this.turnsLocked = false;
                         this.roundsLocked = false;
                         this.matchTypeLocked = false;
                     } else {
-                        if (this.rectMenu02.Contains(temp_Touch.position)) {
+                        if (this.rectMenu02.Contains(touch.position)) {
                             this.ChangePresets(1);
                             this.turnsLocked = true;
                             this.roundsLocked = true;
                             this.matchTypeLocked = false;
                         } else {
-                            if (this.rectMenu03.Contains(temp_Touch.position)) {
+                            if (this.rectMenu03.Contains(touch.position)) {
                                 this.ChangePresets(2);
                                 this.turnsLocked = true;
                                 this.roundsLocked = true;
                                 this.matchTypeLocked = false;
                             } else {
-                                if (this.rectMenu04.Contains(temp_Touch.position)) {
+                                if (this.rectMenu04.Contains(touch.position)) {
                                     this.ChangePresets(3);
                                     this.turnsLocked = false;
                                     this.roundsLocked = false;
                                     this.matchTypeLocked = false;
                                 } else {
-                                    if (this.rectMainMenu.Contains(temp_Touch.position)) {
+                                    if (this.rectMainMenu.Contains(touch.position)) {
                                         this.StartCoroutine(this.SwitchToMainMenu());
                                     }
                                 }
@@ -219,27 +215,27 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                 // Rounds follow the finger on every touch phase, so dragging scrubs the value. The
                 // x offset is normalised to 0..1 across the bar and mapped to 1..8. For example, x
                 // = 78 gives (78 - 31) / 94 = 0.5, Lerp gives 4.5, and RoundToInt gives 4.
-                if (this.rectRounds.Contains(temp_Touch.position)) {
-                    this.rounds = UnityEngine.Mathf.RoundToInt(UnityEngine.Mathf.Lerp(1, 8, ((temp_Touch.position.x - this.rectRounds.x) * (1 / this.rectRounds.width))));
+                if (this.rectRounds.Contains(touch.position)) {
+                    this.rounds = UnityEngine.Mathf.RoundToInt(UnityEngine.Mathf.Lerp(1, 8, ((touch.position.x - this.rectRounds.x) * (1 / this.rectRounds.width))));
                 } else {
-                    if (this.rectRoundsMin.Contains(temp_Touch.position)) {
+                    if (this.rectRoundsMin.Contains(touch.position)) {
                         this.rounds = 1;
                     } else {
-                        if (this.rectRoundsMax.Contains(temp_Touch.position)) {
+                        if (this.rectRoundsMax.Contains(touch.position)) {
                             this.rounds = 8;
                         }
                     }
                 }
                 
-                if (this.rectTurns.Contains(temp_Touch.position)) {
+                if (this.rectTurns.Contains(touch.position)) {
                     // Same mapping as rounds, then doubled, so turns are always even, from 2 to
                     // 16.
-                    this.turns = (UnityEngine.Mathf.RoundToInt(UnityEngine.Mathf.Lerp(1, 8, ((temp_Touch.position.x - this.rectTurns.x) * (1 / this.rectTurns.width)))) * 2);
+                    this.turns = (UnityEngine.Mathf.RoundToInt(UnityEngine.Mathf.Lerp(1, 8, ((touch.position.x - this.rectTurns.x) * (1 / this.rectTurns.width)))) * 2);
                 } else {
-                    if (this.rectTurnsMin.Contains(temp_Touch.position)) {
+                    if (this.rectTurnsMin.Contains(touch.position)) {
                         this.turns = 2;
                     } else {
-                        if (this.rectTurnsMax.Contains(temp_Touch.position)) {
+                        if (this.rectTurnsMax.Contains(touch.position)) {
                             this.turns = 16;
                         }
                     }
@@ -247,16 +243,16 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                 
                 // Swipe carousel. Each venue page is 320 px wide, and venue k is centred when
                 // venueImageXPos equals -320 * k.
-                if (this.rectVenue.Contains(temp_Touch.position)) {
+                if (this.rectVenue.Contains(touch.position)) {
                     venueTouched = true;
-                    if ((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Began)) {
+                    if ((touch.phase == UnityEngine.iPhoneTouchPhase.Began)) {
                         // Stores the touch x minus the current offset, so the strip continues from
                         // where it is rather than jumping to the finger.
-                        this.venueImageXTouchStartPos = (temp_Touch.position.x + (this.venueImageXPos * -1));
+                        this.venueImageXTouchStartPos = (touch.position.x + (this.venueImageXPos * -1));
                     }
                     
-                    this.venueImageXPos = (temp_Touch.position.x - this.venueImageXTouchStartPos);
-                    if ((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Ended)) {
+                    this.venueImageXPos = (touch.position.x - this.venueImageXTouchStartPos);
+                    if ((touch.phase == UnityEngine.iPhoneTouchPhase.Ended)) {
                         // Adding 320 * venue gives the drag distance from the current page. A
                         // swipe of more than 50 px left moves to the next page, and more than 50
                         // px right moves to the previous one. The index is clamped to the
@@ -287,9 +283,9 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
                     this.venueLastXPos = this.venueImageXPos;
                 }
                 
-                if ((this.playButtonState < 3) && this.rectPlayButton.Contains(temp_Touch.position)) {
+                if ((this.playButtonState < 3) && this.rectPlayButton.Contains(touch.position)) {
                     this.playButtonState = 1;
-                    if ((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Ended)) {
+                    if ((touch.phase == UnityEngine.iPhoneTouchPhase.Ended)) {
                         this.playButtonState = 2;
                     }
                     
@@ -345,24 +341,24 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
         
         // Rounds and turns are drawn as repeated glyphs in this style's font: one "a" per round
         // and one "b" per two turns.
-        string temp_Text = string.Empty;
+        string glyphs = string.Empty;
         checked {
             int i = 1;
             for (; (i <= this.rounds); ++i) {
-                temp_Text = (temp_Text + "a");
+                glyphs = (glyphs + "a");
             }
             
-            UnityEngine.GUI.Label(new UnityEngine.Rect(31, 372, 100, 26), temp_Text, this.style);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(31, 372, 100, 26), glyphs, this.style);
             UnityEngine.GUI.Label(new UnityEngine.Rect(75, 344, 100, 20), this.rounds.ToString());
-            temp_Text = string.Empty;
+            glyphs = string.Empty;
             {
                 int j = 1;
                 for (; (j <= (this.turns * 0.5F)); ++j) {
-                    temp_Text = (temp_Text + "b");
+                    glyphs = (glyphs + "b");
                 }
                 
-                UnityEngine.GUI.Label(new UnityEngine.Rect(191, 365, 100, 16), temp_Text, this.style);
-                UnityEngine.GUI.Label(new UnityEngine.Rect(191, 376, 100, 16), temp_Text, this.style);
+                UnityEngine.GUI.Label(new UnityEngine.Rect(191, 365, 100, 16), glyphs, this.style);
+                UnityEngine.GUI.Label(new UnityEngine.Rect(191, 376, 100, 16), glyphs, this.style);
                 UnityEngine.GUI.Label(new UnityEngine.Rect(222, 344, 100, 20), this.turns.ToString());
                 int posX = 0;
                 int k = 0;

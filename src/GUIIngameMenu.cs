@@ -104,39 +104,32 @@ public class GUIIngameMenu : UnityEngine.MonoBehaviour {
     public void OnGUI() {
         UnityEngine.GUI.depth = 5;
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), backgroundImage, UnityEngine.ScaleMode.StretchToFill, true);
-        checked {
-            UnityEngine.iPhoneTouch[] touches = UnityEngine.iPhoneInput.touches;
-            int i = 0;
-            int j = ((System.Array)(touches)).Length;
-            for (; (i < j); i++) {
-                UnityEngine.iPhoneTouch temp_Touch = ((UnityEngine.iPhoneTouch)(touches[i]));
-                if (this.rectButton1.Contains(temp_Touch.position)) {
-                    // The highlight rects use a different y than the hit rects, because GUI y
-                    // counts down from the top while touch y counts up from the bottom.
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 114, 253, 61), this.buttonGfx);
-                    if (((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Ended) 
-                                && (this.buttonPressed != -1))) {
-                        this.buttonPressed = 1;
-                    }
-                    
+        foreach (UnityEngine.iPhoneTouch touch in UnityEngine.iPhoneInput.touches) {
+            if (this.rectButton1.Contains(touch.position)) {
+                // The highlight rects use a different y than the hit rects, because GUI y
+                // counts down from the top while touch y counts up from the bottom.
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 114, 253, 61), this.buttonGfx);
+                if (((touch.phase == UnityEngine.iPhoneTouchPhase.Ended) 
+                            && (this.buttonPressed != -1))) {
+                    this.buttonPressed = 1;
                 }
                 
-                if (this.rectButton2.Contains(temp_Touch.position)) {
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 172, 253, 61), this.buttonGfx);
-                    if (((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Ended) 
-                                && (this.buttonPressed != -1))) {
-                        this.buttonPressed = 2;
-                    }
-                    
+            }
+            
+            if (this.rectButton2.Contains(touch.position)) {
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 172, 253, 61), this.buttonGfx);
+                if (((touch.phase == UnityEngine.iPhoneTouchPhase.Ended) 
+                            && (this.buttonPressed != -1))) {
+                    this.buttonPressed = 2;
                 }
                 
-                if (this.rectButton3.Contains(temp_Touch.position)) {
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 310, 253, 61), this.buttonGfx);
-                    if (((temp_Touch.phase == UnityEngine.iPhoneTouchPhase.Ended) 
-                                && (this.buttonPressed != -1))) {
-                        this.buttonPressed = 3;
-                    }
-                    
+            }
+            
+            if (this.rectButton3.Contains(touch.position)) {
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 310, 253, 61), this.buttonGfx);
+                if (((touch.phase == UnityEngine.iPhoneTouchPhase.Ended) 
+                            && (this.buttonPressed != -1))) {
+                    this.buttonPressed = 3;
                 }
                 
             }

@@ -14,10 +14,8 @@ public class moveObjects : MonoBehaviour
 
     public void Update()
     {
-        iPhoneTouch[] touches = iPhoneInput.touches;
-        for (int n = 0; n < touches.Length; n++)
+        foreach (iPhoneTouch touch in iPhoneInput.touches)
         {
-            iPhoneTouch touch = touches[n];
             if (touch.phase == iPhoneTouchPhase.Moved || touch.phase == iPhoneTouchPhase.Began)
             {
                 // fingerId indexes the five-slot arrays, so it must stay below 5 and each slot

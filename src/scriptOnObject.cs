@@ -89,10 +89,9 @@ public class scriptOnObject : MonoBehaviour
         simpleInstructions.title = "touchCount: " + iPhoneInput.touchCount.ToString();
         simpleInstructions.title = simpleInstructions.title + (" AECount: " + iPhoneInput.accelerationEventCount.ToString() + " ");
         simpleInstructions.title = simpleInstructions.title + iPhoneInput.acceleration.ToString();
-        iPhoneTouch[] touches = iPhoneInput.touches;
-        for (int n = 0; n < touches.Length; n++)
+        foreach (iPhoneTouch touch in iPhoneInput.touches)
         {
-            processTouch(touches[n]);
+            processTouch(touch);
         }
     }
 
