@@ -322,17 +322,16 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
     public void OnGUI() {
         UnityEngine.GUI.depth = 5;
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), backgroundImage, UnityEngine.ScaleMode.StretchToFill, true);
-        int presetMenuId = this.activePreset;
-        if ((presetMenuId == 0)) {
+        if ((this.activePreset == 0)) {
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(62, 1, 73, 58), this.gfxPresetMenu[0]);
         } else {
-            if ((presetMenuId == 1)) {
+            if ((this.activePreset == 1)) {
                 UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(135, 1, 46, 58), this.gfxPresetMenu[1]);
             } else {
-                if ((presetMenuId == 2)) {
+                if ((this.activePreset == 2)) {
                     UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(181, 1, 48, 58), this.gfxPresetMenu[2]);
                 } else {
-                    if ((presetMenuId == 3)) {
+                    if ((this.activePreset == 3)) {
                         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(229, 1, 63, 58), this.gfxPresetMenu[3]);
                     }
                 }

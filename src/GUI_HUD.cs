@@ -179,9 +179,8 @@ public class GUI_HUD : MonoBehaviour {
 				style.alignment = TextAnchor.MiddleRight;
 				GUI.Label(new Rect(320-200, 3, 190, 20), debugText, style);
 			}
-			float alpha = 1.0f;
 			Color color = GUI.color;
-			color.a = alpha;
+			color.a = 1.0f;
 			GUI.color = color;
 			GUI.Label(new Rect(3, 480-19, 200, 20), roundString1, iconStyle);
 			GUI.color = teamColor[0];

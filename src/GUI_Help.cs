@@ -30,7 +30,7 @@ public class GUI_Help : MonoBehaviour
 	  public void SpawnFade (GameObject target, bool destroyGameObjectOrNot, float lengthIn, float lengthOut)
 	  {
 
-		    FadeFromBlackAndDestroyGameObject spawnedFade = ((FadeFromBlackAndDestroyGameObject) target.AddComponent("FadeFromBlackAndDestroyGameObject")) as FadeFromBlackAndDestroyGameObject;
+		    FadeFromBlackAndDestroyGameObject spawnedFade = (FadeFromBlackAndDestroyGameObject) target.AddComponent("FadeFromBlackAndDestroyGameObject");
 		    spawnedFade.startOpacity = 0.0f;
 		    spawnedFade.waitOpacity = 1.0f;
 		    spawnedFade.endOpacity = 0.0f;
@@ -58,65 +58,64 @@ public class GUI_Help : MonoBehaviour
 	
 	  public void Update ()
 	  {
-		    GUI_Help dh = this;
 		    bool b=false;
 
 		    //touch/click release updates
-		    if (dh.playButtonState == 1) dh.playButtonState = 0;
+		    if (playButtonState == 1) playButtonState = 0;
 		
 	
 		    //touches
 		    foreach(iPhoneTouch t in iPhoneInput.touches)
 		    {
 		
-			      if (dh.rectScreens.Contains(t.position))
+			      if (rectScreens.Contains(t.position))
 			      {
 				
 			  		    b=true;
 
 				      // Keeps the page offset under the finger: with imageXPos -320 and a touch at
 				      // x 100, the start is 420.
-				      if (t.phase == iPhoneTouchPhase.Began) dh.imageXTouchStartPos = t.position.x + dh.imageXPos*-1;
-				      dh.imageXPos = t.position.x - dh.imageXTouchStartPos;
+				      if (t.phase == iPhoneTouchPhase.Began) imageXTouchStartPos = t.position.x + imageXPos*-1;
+				      imageXPos = t.position.x - imageXTouchStartPos;
 
 				      if (t.phase == iPhoneTouchPhase.Ended)
 				      {
 					        // A drag of more than 50 px from the current page's rest position
 					        // flips one page; smaller drags snap back.
-					        if (dh.imageXPos + (320 * dh.screen) < -50) 
+					        if (imageXPos + (320 * screen) < -50) 
 					        {
-	 					          dh.screen++;
-						          dh.xVelocity = (dh.imageXPos - dh.imageLastXPos) * 10;
-	 					          if (dh.screen >= dh.helpScreens.Length) dh.screen = dh.helpScreens.Length-1;
+	 					          screen++;
+						          xVelocity = (imageXPos - imageLastXPos) * 10;
+	 					          if (screen >= helpScreens.Length) screen = helpScreens.Length-1;
 					        }
-					        else if (dh.imageXPos + (320 * dh.screen) > 50)
+					        else if (imageXPos + (320 * screen) > 50)
 					        {
-						          dh.screen--;
-						          dh.xVelocity = (dh.imageLastXPos - dh.imageXPos) * -10;
-						          if (dh.screen < 0) dh.screen = 0;
+						          screen--;
+						          xVelocity = (imageLastXPos - imageXPos) * -10;
+						          if (screen < 0) screen = 0;
 					        }
 					  }
-					  dh.imageLastXPos = dh.imageXPos;
+					  imageLastXPos = imageXPos;
 				}
-			  if (dh.rectPlayButton.Contains(t.position))
+			  if (rectPlayButton.Contains(t.position))
 			  {
-				    dh.playButtonState = 1;
-				    if (t.phase == iPhoneTouchPhase.Ended) dh.playButtonState = 2;
+				    playButtonState = 1;
+				    if (t.phase == iPhoneTouchPhase.Ended) playButtonState = 2;
 			  }
 		}
 	
 		    // Only while no finger is on the pages does the strip ease toward -320*screen, using
 		    // the flick velocity.
-		    if (!b) dh.imageXPos = Mathf.SmoothDamp(dh.imageXPos, dh.screen*320*-1, ref dh.xVelocity, 0.3f);
+		    if (!b) imageXPos = Mathf.SmoothDamp(imageXPos, screen*320*-1, ref xVelocity, 0.3f);
 		
 
 		//click: play button
 		
-		if (dh.playButtonState == 2)
+		if (playButtonState == 2)
 		{
-			dh.StartCoroutine(dh.SwitchToGame());
+			StartCoroutine(SwitchToGame());
 			// Moving to 3 stops the coroutine from being started again on later frames.
-			dh.playButtonState = 3;
+			playButtonState = 3;
 		}
 	  }
 	

@@ -108,7 +108,7 @@ public class GUI_ShowRoundResult : MonoBehaviour
 		public void SpawnFade (GameObject target, bool destroyGameObjectOrNot, float lengthIn, float lengthOut)
 	  {
 
-		    FadeFromBlackAndDestroyGameObject spawnedFade = ((FadeFromBlackAndDestroyGameObject) target.AddComponent("FadeFromBlackAndDestroyGameObject")) as FadeFromBlackAndDestroyGameObject;
+		    FadeFromBlackAndDestroyGameObject spawnedFade = (FadeFromBlackAndDestroyGameObject) target.AddComponent("FadeFromBlackAndDestroyGameObject");
 		    spawnedFade.startOpacity = 0.0f;
 		    spawnedFade.waitOpacity = 1.0f;
 		    spawnedFade.endOpacity = 0.0f;

@@ -210,8 +210,7 @@ public class GameControlScript : MonoBehaviour
 		rocks = new GameObject[rocks.Length];
 		rocksStats = new rockStats[rocks.Length];
 		currentTurn = 0;
-		// Assignment of an assignment; the net effect is a plain increment.
-		currentRound = currentRound += 1;
+		currentRound += 1;
 		turnPhase = 0;
 		GUI_HUD.NewRound(currentRound, rounds, scores);
 	}
@@ -407,7 +406,7 @@ public class GameControlScript : MonoBehaviour
 								// Color text should be already set
 								if(totalPlayer == totalOpponent) {
 									GUI_HUD.SetStatusText("Draw! Extension!", 0);
-									rounds = rounds += 1;
+									rounds += 1;
 									var newScores = new int[rounds];
 									for(var i = 0; i < scores.Length; i++) {
 										newScores[i] = scores[i];

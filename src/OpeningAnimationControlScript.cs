@@ -17,8 +17,7 @@ public class OpeningAnimationControlScript : MonoBehaviour
 	public void Start()
 	{
 		this.GameControlScript = GameObject.FindWithTag("GameController").GetComponent("GameControlScript") as GameControlScript;
-		GameObject GUI_HUD_TYPED = GameObject.Find("GUI_HUD");
-		this.GUI_HUD = GUI_HUD_TYPED.GetComponent("GUI_HUD") as GUI_HUD;
+		this.GUI_HUD = GameObject.Find("GUI_HUD").GetComponent("GUI_HUD") as GUI_HUD;
 		mainCam = Camera.main;
 		mainCam.enabled = false;
 		StartCoroutine(ChangeAnimation());

@@ -6,8 +6,6 @@ public class addForceOnTouch : MonoBehaviour {
   // Rock that will be moved
   public Transform activeRock;
   
-  private Vector3 tempVector1;
-  private Vector3 tempVector2;
   public Vector3 accelerationVector;
   private bool doIt = false;
   private Transform directionMarker;
@@ -58,10 +56,7 @@ public class addForceOnTouch : MonoBehaviour {
   /// </summary>
   public void CalculateVector() {
 
-    tempVector1 = activeRock.position;    
-    tempVector2 = directionMarker.position;
-
-    accelerationVector = tempVector2-tempVector1;
+    accelerationVector = directionMarker.position-activeRock.position;
     accelerationVector.y = 0;
 
     triggerCount += 1;

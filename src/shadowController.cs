@@ -19,19 +19,17 @@ public class shadowController : MonoBehaviour{
   }
   
   public void Update () {
-    float tempPos = yValue;
-    Vector3 tempPos2 = transform.position;
-    tempPos2.y = tempPos;
-    transform.position = tempPos2;
+    Vector3 tempPos = transform.position;
+    tempPos.y = yValue;
+    transform.position = tempPos;
   }
   
   public void FixedUpdate () {
     // The shadow stays on the plane at yValue and fades as the target rises. It fades 2 units of
     // alpha per unit of height, so 0.5 up is invisible.
     currentOpacity = opacity - ((target.position.y-yValue)*2);
-    float tempOp = currentOpacity + opacityOffset;
     Color tempColor = renderer.material.color;
-    tempColor.a = tempOp;
+    tempColor.a = currentOpacity + opacityOffset;
     renderer.material.color = tempColor;
   }
   
