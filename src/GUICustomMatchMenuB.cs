@@ -347,21 +347,21 @@ public class GUICustomMatchMenuB : MonoBehaviour
 			break;			
 		}
 		
-		var string1 = "";
+		var roundGlyphs = "";
 		
 		// One glyph per round, drawn with the style's font.
-		for(var p = 1; p <= rounds; p++) { string1 += "a"; }
+		for(var p = 1; p <= rounds; p++) { roundGlyphs += "a"; }
 		
-		GUI.Label(new Rect(31, 312, 100, 26), string1, style);
+		GUI.Label(new Rect(31, 312, 100, 26), roundGlyphs, style);
 		GUI.Label(new Rect(75, 284, 100, 20), rounds.ToString());
 		
-		var string2 = "";
+		var turnGlyphs = "";
 		
 		// One glyph per pair of ends, drawn on two rows.
-		for(var p2 = 1; p2 <= (turns/2); p2++) { string2 += "b"; }
+		for(var p2 = 1; p2 <= (turns/2); p2++) { turnGlyphs += "b"; }
 		
-		GUI.Label(new Rect(191, 305, 100, 16), string2, style);
-		GUI.Label(new Rect(191, 316, 100, 16), string2, style);
+		GUI.Label(new Rect(191, 305, 100, 16), turnGlyphs, style);
+		GUI.Label(new Rect(191, 316, 100, 16), turnGlyphs, style);
 		GUI.Label(new Rect(222, 284, 100, 20), turns.ToString());		
 		
 		var drawPosition = 0;

@@ -50,12 +50,12 @@ public class GUI_FinalScore : MonoBehaviour {
 	    int totalWin = 0;
 		// Negative round scores count for team 0 and positive ones for team 1, by magnitude:
 		// scores 2, -3, 1 give win 3 and loss 3.
-		foreach (int roundScore1 in GameControlScript.scores) {
-			if (roundScore1<0) {
-				totalLoss += roundScore1*-1;
+		foreach (int roundScore in GameControlScript.scores) {
+			if (roundScore<0) {
+				totalLoss += roundScore*-1;
 			}
 			else {
-				totalWin += roundScore1;
+				totalWin += roundScore;
 			}
 		}
 		// A tie leaves overallWinner at its initial value of 2.

@@ -81,17 +81,17 @@ public class GUI_HUD : MonoBehaviour {
 		roundString3 = string.Empty;
 		// Reads scores 0 to currentRound-1, so scores must hold at least currentRound entries.
 		for (int i=0; i<currentRound; i++) {
-			int roundScore1 = (int)scores[i];
+			int roundScore = (int)scores[i];
 			// The points, without their sign, are written into the icon string, one glyph per
 			// round; the colour lines below tell the team.
-			roundString1+=Mathf.Abs(roundScore1);
-			if (roundScore1<0) {
+			roundString1+=Mathf.Abs(roundScore);
+			if (roundScore<0) {
 				// Lines 2 and 3 are drawn on top of line 1 in the two team colours; "c" marks the
 				// team that took the round and a space leaves it blank.
 				roundString2+="c";
 				roundString3+=" ";
 			}
-			else if (roundScore1>0) {
+			else if (roundScore>0) {
 				roundString2+=" ";
 				roundString3+="c";
 			}

@@ -58,7 +58,7 @@ public class GUI_Help : MonoBehaviour
 	
 	  public void Update ()
 	  {
-		    bool b=false;
+		    bool screensTouched=false;
 
 		    //touch/click release updates
 		    if (playButtonState == 1) playButtonState = 0;
@@ -71,7 +71,7 @@ public class GUI_Help : MonoBehaviour
 			      if (rectScreens.Contains(t.position))
 			      {
 				
-			  		    b=true;
+			  		    screensTouched=true;
 
 				      // Keeps the page offset under the finger: with imageXPos -320 and a touch at
 				      // x 100, the start is 420.
@@ -106,7 +106,7 @@ public class GUI_Help : MonoBehaviour
 	
 		    // Only while no finger is on the pages does the strip ease toward -320*screen, using
 		    // the flick velocity.
-		    if (!b) imageXPos = Mathf.SmoothDamp(imageXPos, screen*320*-1, ref xVelocity, 0.3f);
+		    if (!screensTouched) imageXPos = Mathf.SmoothDamp(imageXPos, screen*320*-1, ref xVelocity, 0.3f);
 		
 
 		//click: play button
@@ -123,15 +123,15 @@ public class GUI_Help : MonoBehaviour
 		    GUI.depth = 5;
 		    GUI.DrawTexture(new Rect(0, 0, 320, 480), backgroundImage, ScaleMode.StretchToFill, true);
 	
-		    int c = 0;
+		    int drawPosition = 0;
 
 		    for (int n=0; n < helpScreens.Length; n++)
 		    {
-			      c = (int)(imageXPos + 320*n);
+			      drawPosition = (int)(imageXPos + 320*n);
 			      // Only pages overlapping the 320 px wide screen are drawn.
-			      if (c > -320 && c < 320)
+			      if (drawPosition > -320 && drawPosition < 320)
 			      {
-				        Rect scr = new Rect(c, 0, 320, 429);
+				        Rect scr = new Rect(drawPosition, 0, 320, 429);
 				        GUI.DrawTexture(scr, helpScreens[n]);
 			      }
 		    }

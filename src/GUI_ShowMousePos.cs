@@ -24,7 +24,7 @@ public class GUI_ShowMousePos : MonoBehaviour
         }
         
         // Offset from the last release to the current pointer, in GUI coordinates.
-        Vector2 GUIPos = lastPos - Event.current.mousePosition;
+        Vector2 offsetFromLastRelease = lastPos - Event.current.mousePosition;
         GUI.Label(new Rect(Event.current.mousePosition.x + 15, Event.current.mousePosition.y - 15, 100, 20), Event.current.mousePosition + " (mouse)");
 
         // GUI y grows downward while touch y grows upward, so y is flipped against the screen
@@ -32,7 +32,7 @@ public class GUI_ShowMousePos : MonoBehaviour
         Vector2 flippedPos = new Vector2(Event.current.mousePosition.x, Screen.height - Event.current.mousePosition.y);
         GUI.Label(new Rect(Event.current.mousePosition.x + 15, Event.current.mousePosition.y, 100, 20), flippedPos + " (touch)");
 
-        GUI.Label(new Rect(Event.current.mousePosition.x + 15, Event.current.mousePosition.y + 15, 100, 20), GUIPos + "");
+        GUI.Label(new Rect(Event.current.mousePosition.x + 15, Event.current.mousePosition.y + 15, 100, 20), offsetFromLastRelease + "");
     }
 
     public void Main()

@@ -26,10 +26,10 @@ public class switchShadowsOnOffTrigger : MonoBehaviour
     /// </summary>
     public void OnTriggerExit(Collider other)
     {
-        Transform shadow2 = other.transform.Find("shadow");
-        if (shadow2)
+        Transform shadow = other.transform.Find("shadow");
+        if (shadow)
         {
-            shadow2.gameObject.renderer.enabled = false;
+            shadow.gameObject.renderer.enabled = false;
         }
     }
 
