@@ -165,7 +165,7 @@ public class addForceOnTouch : MonoBehaviour {
 
 
       // The finger flags are cleared so the next throw's controls start fresh.
-      for (int i = 0; i < 5; i++) {
+      for (int i = 0; i < GUIFunctions.fingerOnRock.Length; i++) {
           GUIFunctions.fingerOnRock[i] = false;
       }
       

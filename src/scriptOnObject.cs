@@ -28,7 +28,7 @@ public class scriptOnObject : MonoBehaviour
     {
         // Requires a GameObject named "GUI" carrying GUI_show_simple_instructions.
         simpleInstructions = (GUI_show_simple_instructions)(GameObject.Find("GUI").GetComponent("GUI_show_simple_instructions"));
-        for (int n = 0; n < 5; n++)
+        for (int n = 0; n < fingers.Length; n++)
         {
             // One particle object per possible finger, spread 20 units apart along x, from -28 to
             // 52.
