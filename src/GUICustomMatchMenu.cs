@@ -342,41 +342,34 @@ public class GUICustomMatchMenu : UnityEngine.MonoBehaviour {
         // and one "b" per two turns.
         string glyphs = string.Empty;
         checked {
-            int i = 1;
-            for (; (i <= this.rounds); ++i) {
+            for (int i = 1; (i <= this.rounds); ++i) {
                 glyphs = (glyphs + "a");
             }
             
             UnityEngine.GUI.Label(new UnityEngine.Rect(31, 372, 100, 26), glyphs, this.style);
             UnityEngine.GUI.Label(new UnityEngine.Rect(75, 344, 100, 20), this.rounds.ToString());
             glyphs = string.Empty;
-            {
-                int j = 1;
-                for (; (j <= (this.turns * 0.5F)); ++j) {
-                    glyphs = (glyphs + "b");
+            for (int j = 1; (j <= (this.turns * 0.5F)); ++j) {
+                glyphs = (glyphs + "b");
+            }
+            
+            UnityEngine.GUI.Label(new UnityEngine.Rect(191, 365, 100, 16), glyphs, this.style);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(191, 376, 100, 16), glyphs, this.style);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(222, 344, 100, 20), this.turns.ToString());
+            int posX = 0;
+            // Only pages that overlap the 320 px view are drawn. The offset is truncated to
+            // int for the rect.
+            for (int k = 0; (k < this.gfxVenues.Length); k++) {
+                posX = ((int)((this.venueImageXPos + (320 * k))));
+                if (((posX > -320) 
+                            && (posX < 320))) {
+                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(posX, 60, 320, 280), this.gfxVenues[k]);
                 }
                 
-                UnityEngine.GUI.Label(new UnityEngine.Rect(191, 365, 100, 16), glyphs, this.style);
-                UnityEngine.GUI.Label(new UnityEngine.Rect(191, 376, 100, 16), glyphs, this.style);
-                UnityEngine.GUI.Label(new UnityEngine.Rect(222, 344, 100, 20), this.turns.ToString());
-                int posX = 0;
-                int k = 0;
-                int venueCount = this.gfxVenues.Length;
-                // Only pages that overlap the 320 px view are drawn. The offset is truncated to
-                // int for the rect.
-                for (; (k < venueCount); k++) {
-                    posX = ((int)((this.venueImageXPos + (320 * k))));
-                    if (((posX > -320) 
-                                && (posX < 320))) {
-                        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(posX, 60, 320, 280), this.gfxVenues[k]);
-                    }
-                    
-                }
-                
-                if ((this.playButtonState > 0)) {
-                    UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 408, 253, 61), this.buttonGfx);
-                }
-                
+            }
+            
+            if ((this.playButtonState > 0)) {
+                UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(37, 408, 253, 61), this.buttonGfx);
             }
             
         }
